@@ -11,9 +11,7 @@ namespace Ctl3d.Tests
     using System.Windows.Forms;
     using Xunit;
 
-    /// <summary>
-    /// Runs the editor as a PropertyGrid does and answers its dialogs from a timer.
-    /// </summary>
+    // Runs the editor as a PropertyGrid does and answers its dialogs from a timer
     public class EditorTests
     {
         class Context : ITypeDescriptorContext
@@ -52,45 +50,24 @@ namespace Ctl3d.Tests
                 f.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
             };
             timer.Start();
-            try
-            {
-                return editor.EditValue(new Context { PropertyDescriptor = pd }, null, value);
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            return editor.EditValue(new Context { PropertyDescriptor = pd }, null, value);
         }
 
         static object Field(object o, string name) =>
             o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        static string NewFile(string name)
+        [Theory]
+        [InlineData("TextureBack", "Select a texture file for the \"TextureBack\" property",
+            "Texture files (*.bmp, *.png, *.jpg) |All files (*.*)|", true)]
+        [InlineData("LoadTemplateFile", "Choose a 3D Control template", "Template files (*.3bt) |All files (*.*)|", false)]
+        public void ChoosingAFileReturnsItsPath(string name, string title, string filter, bool inValuesFolder)
         {
             string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            File.WriteAllText(Path.Combine(dir, name), "");
-            return Path.Combine(dir, name);
-        }
-
-        [Fact]
-        public void TextureOpensInTheValuesFolderAndReturnsTheChosenFile()
-        {
-            string file = NewFile("wood.bmp");
-            string dir = Path.GetDirectoryName(file);
-            Assert.Equal(file, Edit("TextureBack", dir.Replace('/', '\\') + "\\old.bmp", "Open", file));
-            Assert.Equal(new[] { "Select a texture file for the \"TextureBack\" property",
-                "Texture files (*.bmp, *.png, *.jpg) |All files (*.*)|", Path.GetFileName(dir) }, seen);
-        }
-
-        [Fact]
-        public void TemplateOpensInTheDefaultFolderAndReturnsTheChosenFile()
-        {
-            string file = NewFile("box.3bt");
-            string dir = Path.GetDirectoryName(file);
-            Assert.Equal(file, Edit("LoadTemplateFile", dir.Replace('/', '\\') + "\\old.3bt", "Open", file));
-            Assert.Equal("Choose a 3D Control template", seen[0]);
-            Assert.Equal("Template files (*.3bt) |All files (*.*)|", seen[1]);
-            Assert.NotEqual(Path.GetFileName(dir), seen[2]);
+            string file = Path.Combine(dir, "chosen");
+            File.WriteAllText(file, "");
+            Assert.Equal(file, Edit(name, dir.Replace('/', '\\') + "\\old", "Open", file));
+            Assert.Equal(new[] { title, filter }, seen.Take(2));
+            Assert.Equal(inValuesFolder, Path.GetFileName(dir) == seen[2]);
         }
 
         [Fact]
