@@ -36,7 +36,7 @@ namespace Ctl3d
                 return 0;
             }
 
-            OpenFileDialog d = new OpenFileDialog();
+            using OpenFileDialog d = new OpenFileDialog();
 
             // Templates return before the initial directory is set, so their dialog opens in its
             // default folder whatever the current value is.
