@@ -80,14 +80,14 @@ namespace Ctl3d
             // with its default title.
             if (prefix.CompareTo("Textu") == 0)
             {
-                // Filter for for textures
+                // Filter for textures
                 dialog.Filter = "Texture files (*.bmp, *.png, *.jpg) |*.bmp;*.png;*.jpg|All files (*.*)|*.*||";
                 // Dialog's title
                 dialog.Title = string.Format("Select a texture file for the \"{0}\" property", descriptor.DisplayName);
             }
             else if (prefix.CompareTo("Pictu") == 0)
             {
-                // Filters for for pictures
+                // Filters for pictures
                 if (descriptor.DisplayName.Equals("PictureCustom"))
                 {
                     // PictureCustom, PictureDisabled and every other Picture name each get their
